@@ -32,16 +32,16 @@ public static class Program
         GameObject gracz = new GameObject("Gracz") { tag = "Player" };
         gracz.AddComponent<CharacterController>().radius = 1f;
         DaneGracza dane = gracz.AddComponent<DaneGracza>();
-        dane.healthbar = Ui<HealthBar>("HealthBar");
-        dane.healthbar.slider = Ui<Slider>("HealthSlider");
-        dane.energybar = Ui<EnergyBar>("EnergyBar");
-        dane.energybar.slider = Ui<Slider>("EnergySlider");
-        dane.BlyskEkranu = Ui<Image>("BlyskEkranu");
+        dane.healthbar = Obj<HealthBar>("HealthBar");
+        dane.healthbar.slider = Obj<Slider>("HealthSlider");
+        dane.energybar = Obj<EnergyBar>("EnergyBar");
+        dane.energybar.slider = Obj<Slider>("EnergySlider");
+        dane.BlyskEkranu = Obj<Image>("BlyskEkranu");
         Abilities abilities = gracz.AddComponent<Abilities>();
-        abilities.Text = Ui<Text>("ZaMaloEnergii").gameObject;
+        abilities.Text = Obj<Text>("ZaMaloEnergii").gameObject;
         abilities.Text.SetActive(false);
-        abilities.BlyskEkranuHeal = Ui<Image>("BlyskEkranuHeal");
-        abilities.abilityFlash = Ui<ParticleSystem>("BlyskUmiejetnosci");
+        abilities.BlyskEkranuHeal = Obj<Image>("BlyskEkranuHeal");
+        abilities.abilityFlash = Obj<ParticleSystem>("BlyskUmiejetnosci");
         Set(abilities, "Pocisk", Projectile("Pocisk", 0.2f, 20f, 25));
         gracz.AddComponent<DeviceOperator>();
 
@@ -69,7 +69,7 @@ public static class Program
         boss.AddComponent<Animator>();
         boss.AddComponent<Enemy>().health = 600f;
         Boss bossScript = boss.AddComponent<Boss>();
-        bossScript.healthbar = Ui<Slider>("BossHealthbar");
+        bossScript.healthbar = Obj<Slider>("BossHealthbar");
         bossScript.healthbar.maxValue = 600f;
         Set(bossScript, "fireballPrefab", Projectile("Fireball", 0.25f, 10f, 20));
 
@@ -77,7 +77,7 @@ public static class Program
         Obj("Sciana", 0, -10f, 3f, false);
 
         GameObject controller = new GameObject("Controller") { tag = "Controller" };
-        controller.AddComponent<UIController>().scoreLabel = Ui<Text>("Wynik");
+        controller.AddComponent<UIController>().scoreLabel = Obj<Text>("Wynik");
         controller.GetComponent<UIController>().scoreLabel.text = "0";
         GameManager gameManager = controller.AddComponent<GameManager>();
         gameManager.EndGamePage = new GameObject("EndGamePage");
@@ -87,12 +87,12 @@ public static class Program
         controller.AddComponent<Managers>();
         controller.AddComponent<BasicUI>();
 
-        AudioManager audio = Ui<AudioManager>("AudioManager");
+        AudioManager audio = Obj<AudioManager>("AudioManager");
         audio.mixerGroup = new AudioMixerGroup { name = "Master" };
         audio.sounds = new[] { new Sound { name = "umiejetnosc3", clip = new AudioClip { name = "umiejetnosc3" } } };
 
-        Ui<WFX_LightFlicker>("Swiatlo");
-        Ui<CFX_AutoDestructShuriken>("Efekt");
+        Obj<WFX_LightFlicker>("Swiatlo");
+        Obj<CFX_AutoDestructShuriken>("Efekt");
     }
 
     static GameObject Obj(string name, float x, float z, float radius, bool trigger)
@@ -105,7 +105,7 @@ public static class Program
         return g;
     }
 
-    static T Ui<T>(string name) where T : Component => new GameObject(name).AddComponent<T>();
+    static T Obj<T>(string name) where T : Component => new GameObject(name).AddComponent<T>();
 
     static GameObject Projectile(string name, float radius, float speed, int damage)
     {

@@ -50,15 +50,16 @@ public class Abilities : MonoBehaviour
         if (Input.GetKeyDown("1") && danegracza.currentEnergy >= EnergyUseDash)//sprawdzanie czy gracz wcisn¹³ 1 i czy ma wymagany do jej u¿ycia poziom energii
         {
             danegracza.UseEnergy(EnergyUseDash);//odejmowanie energii
-            // Resetting the timer to zero lets the check in Ability1 pass, so this press moves the
-            // player.
+            // Resetting the timer to zero lets the check in Ability1 pass, so the dash moves the
+            // player in this frame and the ones that follow, until maxDashTime.
             currentDashTime = 0;
-            Ability1();//wywo³anie umiejetnosci
         }
         else if (Input.GetKeyDown("1") && danegracza.currentEnergy < EnergyUseDash)
         {
             StartCoroutine(ZaMaloEnergii());
         }
+        // Called every frame, so a dash goes on until maxDashTime.
+        Ability1();//wywo³anie umiejetnosci
 
         if (Input.GetKeyDown("2") && danegracza.currentEnergy >= EnergyUseHeal)
         {
@@ -93,7 +94,7 @@ public class Abilities : MonoBehaviour
             BlyskEkranuHeal.color = kolorBlysku;//Blysk we wskazanym kolorze
             wyleczono = false;
         }
-        else
+        else if (BlyskEkranuHeal != null)
         {
             // At 60 fps, t is 100 / 60 ≈ 1.67 and Color.Lerp clamps it to 1, so the green flash
             // clears on the next frame.
@@ -115,7 +116,8 @@ public class Abilities : MonoBehaviour
             moveDirection = Vector3.zero;
         }
         
-        // With the defaults the move is forward * 10 * 6 * deltaTime, about 1 unit at 60 fps.
+        // With the defaults the move is forward * 10 * 6 * deltaTime, about 1 unit a frame at 60 fps
+        // for 10 frames: dashDistance in all.
         controller.Move(moveDirection * Time.deltaTime * dashSpeed);
     }
 

@@ -94,7 +94,8 @@ public class Boss : MonoBehaviour
                 }
                 // MoveTowards moves at most predkoscRuchu * deltaTime per frame and never
                 // overshoots the target point.
-                mojObiekt.position = Vector3.MoveTowards(mojObiekt.position, pozycjaGraczaXYZ, predkoscRuchu * Time.deltaTime);//wywo³anie metodzy ruchu
+                if (distance > odstepOdGracza)//boss zatrzymuje się w odstępie od gracza
+                    mojObiekt.position = Vector3.MoveTowards(mojObiekt.position, pozycjaGraczaXYZ, predkoscRuchu * Time.deltaTime);//wywo³anie metodzy ruchu
             }
 
             if (distance >= zasiegWzroku)//sprawdzanie czy gracz wyszed³ z zasiegu

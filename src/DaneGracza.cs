@@ -87,7 +87,7 @@ public class DaneGracza : MonoBehaviour
             BlyskEkranu.color = kolorBlysku;//Blysk we wskazanym kolorze
             otrzymanoObrazenia = false;
         }
-        else
+        else if (BlyskEkranu != null)
         {
             // At 60 fps, t is 5 / 60 ≈ 0.083, so the red flash fades about 8% toward clear each
             // frame.

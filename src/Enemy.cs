@@ -19,6 +19,7 @@ public class Enemy : MonoBehaviour
 
     public void TakeDamage(float amount)//åjcie obra¿eñ
     {
+        if (health <= 0) return;//martwy wróg nie otrzymuje już obrażeń ani punktów
         health -= amount;
 
         // Die runs 4 s later, leaving time for the death animation; the score is added here.

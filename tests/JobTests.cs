@@ -38,13 +38,9 @@ public class JobTests
     {
         Start();
         Abilities abilities = Player.GetComponent<Abilities>();
-        Engine.Step("1");
-        Assert.Equal(1f, Player.transform.position.z, 3);
-        Assert.Equal(130, Dane.currentEnergy);
-
         Dane.Hurt(30);
         Engine.Step("2");
-        Assert.Equal(95, Dane.currentEnergy);
+        Assert.Equal(115, Dane.currentEnergy);
         Assert.Equal(95, Dane.currentHealth);
         Assert.Equal(new Color(0f, 1f, 0f, 0.1f), abilities.BlyskEkranuHeal.color);
         Engine.Step();
@@ -53,17 +49,24 @@ public class JobTests
         Frames(60);
         Assert.False(abilities.abilityFlash.IsAlive(true));
         Assert.Contains("Playing umiejetnosc3", Printed(() => Engine.Step("3")));
-        Assert.Equal(35, Dane.currentEnergy);
+        Assert.Equal(55, Dane.currentEnergy);
         Assert.True(abilities.abilityFlash.IsAlive(true));
         Assert.Equal(0.5f, Find<Pocisk>().transform.position.x, 3);
-        Assert.Equal(5f, Find<Pocisk>().transform.position.z, 3);
+        Assert.Equal(4f, Find<Pocisk>().transform.position.z, 3);
 
         Engine.Step("4");
+        Assert.Equal(65, Dane.currentEnergy);
+
+        // The dash lasts ten frames and goes dashDistance; the energy pickup on the way gives 10.
+        Frames(30);
+        Engine.Step("1");
         Assert.Equal(45, Dane.currentEnergy);
+        Frames(10);
+        Assert.Equal(10f, Player.transform.position.z, 3);
 
         // Too little energy: nothing is spent and the text shows for one second.
         Engine.Step("3");
-        Assert.Equal(45, Dane.currentEnergy);
+        Assert.Equal(55, Dane.currentEnergy);
         Assert.True(abilities.Text.activeSelf);
         Frames(59);
         Assert.True(abilities.Text.activeSelf);
@@ -91,6 +94,8 @@ public class JobTests
         Assert.Equal(100, Dane.currentHealth);
         Assert.Equal(150, Dane.currentEnergy);
 
+        // Without a flash image the game still ends.
+        Dane.BlyskEkranu = null;
         Dane.Hurt(120);
         Engine.Step();
         Assert.Equal(0, Dane.currentHealth);
@@ -103,10 +108,11 @@ public class JobTests
     {
         Start();
         Dane.Hurt(30);
-        Frames(2, "1");
-        Assert.Equal(120, Dane.currentEnergy);
-        Assert.True(Find<AddEnergy>() == null);
         Engine.Step("1");
+        Engine.Step();
+        Assert.Equal(140, Dane.currentEnergy);
+        Assert.True(Find<AddEnergy>() == null);
+        Engine.Step();
         Assert.Equal(80, Dane.currentHealth);
         Assert.True(Find<AddHealth>() == null);
     }
@@ -116,7 +122,8 @@ public class JobTests
     {
         Start();
         Assert.Equal(new[] { "No Items" }, Engine.drawn);
-        Frames(5, "1");
+        Engine.Step("1");
+        Frames(4);
         Assert.True(Find<CollectibleItem>() == null);
         Assert.Equal(new[] { "(1) Icons/klucz", "(1) Icons/moneta" }, Engine.drawn);
 
@@ -155,7 +162,8 @@ public class JobTests
     {
         Start();
         Boss boss = Find<Boss>();
-        Frames(6, "1");
+        boss.odstepOdGracza = 5f;
+        Engine.Step("1");
         Frames(60);
         Assert.True(boss.transform.position.z < 36f - 4f);
         Assert.True(boss.transform.forward.z < -0.99f);
@@ -164,7 +172,8 @@ public class JobTests
 
         for (int i = 0; i < 1500 && !Find<GameManager>().GameOverPage.activeSelf; i++) Engine.Step();
         Assert.True(Find<GameManager>().GameOverPage.activeSelf);
-        Assert.True(boss.transform.position.z >= Player.transform.position.z + 2f - 0.01f);
+        // It keeps its distance from the player.
+        Assert.InRange(Vector3.Distance(boss.transform.position, Player.transform.position), 4.9f, 5f);
     }
 
     [Fact]
@@ -201,6 +210,7 @@ public class JobTests
         Assert.False(enemy.GetComponent<Rigidbody>().detectCollisions);
         Assert.True(enemy.GetComponent<Animator>().GetBool("die"));
         Assert.True(enemy.GetComponent<Animator>().GetBool("death_krolik"));
+        enemy.TakeDamage(25f); // a hit during the death delay adds no score
         Assert.Equal("1", Find<UIController>().scoreLabel.text);
         Frames(200);
         Assert.True(enemy != null);
@@ -242,16 +252,15 @@ public class JobTests
         Engine.Step("Fire3");
         Assert.Equal(0f, door.transform.position.y);
 
-        Frames(5, "1");
-        Assert.Equal(0f, door.transform.position.y);
         Engine.Step("1");
+        Frames(4);
+        Assert.Equal(0f, door.transform.position.y);
+        Engine.Step();
         Assert.Equal(1f, door.transform.position.y);
         door.Activate();
         Assert.Equal(1f, door.transform.position.y);
 
-        Frames(2, "1");
-        Frames(2, "4");
-        Engine.Step("1");
+        Frames(3);
         Assert.Equal(0f, door.transform.position.y);
         door.Deactivate();
         Assert.Equal(0f, door.transform.position.y);

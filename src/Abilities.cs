@@ -50,8 +50,8 @@ public class Abilities : MonoBehaviour
         if (Input.GetKeyDown("1") && danegracza.currentEnergy >= EnergyUseDash)//sprawdzanie czy gracz wcisn¹³ 1 i czy ma wymagany do jej u¿ycia poziom energii
         {
             danegracza.UseEnergy(EnergyUseDash);//odejmowanie energii
-            // Resetting the timer to zero lets the check in Ability1 pass, so the dash moves the
-            // player in this frame and the ones that follow, until maxDashTime.
+            // Resetting the timer to zero lets the check in Ability1 pass, so this press moves the
+            // player.
             currentDashTime = 0;
         }
         else if (Input.GetKeyDown("1") && danegracza.currentEnergy < EnergyUseDash)

@@ -57,7 +57,8 @@ public class JobTests
         Engine.Step("4");
         Assert.Equal(65, Dane.currentEnergy);
 
-        // The dash lasts ten frames and goes dashDistance; the energy pickup on the way gives 10.
+        // Once the shot has landed, the dash lasts ten frames and goes dashDistance; the energy
+        // pickup on the way gives 10.
         Frames(30);
         Engine.Step("1");
         Assert.Equal(45, Dane.currentEnergy);

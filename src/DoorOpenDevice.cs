@@ -16,13 +16,11 @@ public class DoorOpenDevice : MonoBehaviour
     {
         if (_open)
         {
-            Vector3 v3Pos = transform.position - dPos;
-            transform.position = v3Pos;
+            transform.position -= dPos;
         }
         else
         {
-            Vector3 v3Pos2 = transform.position + dPos;
-            transform.position = v3Pos2;
+            transform.position += dPos;
         }
         _open = !_open;
 
@@ -32,8 +30,7 @@ public class DoorOpenDevice : MonoBehaviour
     {
         if (!_open)
         {
-            Vector3 v3Pos = transform.position + dPos;
-            transform.position = v3Pos;
+            transform.position += dPos;
             _open = true;
         }
     }
@@ -42,8 +39,7 @@ public class DoorOpenDevice : MonoBehaviour
     {
         if (_open)
         {
-            Vector3 v3Pos = transform.position - dPos;
-            transform.position = v3Pos;
+            transform.position -= dPos;
             _open = false;
         }
     }

@@ -136,7 +136,6 @@ public class Abilities : MonoBehaviour
         //promieñ definiuj¹cy pole trafienia pocisku
         if (Physics.SphereCast(staty,0.75f, out trafiony))
         {
-            GameObject trafionyObiekt = trafiony.transform.gameObject;
             // Only one projectile exists at a time; once it is destroyed, the reference compares
             // equal to null.
             if (pocisk == null)//warunek sprawdzaj¹cy czy pocisk ju¿ nie istniej¹

@@ -47,13 +47,13 @@ public class DaneGracza : MonoBehaviour
     public void AddEnergy(int addenergy)//metoda odzyskiwania energii
     {
         // Energy is added only below 150, then clamped: 145 + 10 gives 155, which becomes 150.
-        if(currentEnergy < 150)
+        if(currentEnergy < maxEnergy)
         {
             currentEnergy += addenergy;//dodanie graczowi energii
             energybar.SetEnergy(currentEnergy);//zmiana na Energybarze
         }
         
-        if(currentEnergy > 150) {
+        if(currentEnergy > maxEnergy) {
 
             currentEnergy = maxEnergy;
         }
@@ -66,11 +66,11 @@ public class DaneGracza : MonoBehaviour
     public void AddHealth(int addhealth) //metoda odzyskiwania health
     {
         // Health is added only below 100, then clamped: 95 + 25 gives 120, which becomes 100.
-        if(currentHealth < 100) {
+        if(currentHealth < maxHealth) {
             currentHealth += addhealth;//dodanie graczowi zdrowia
             healthbar.SetHealth(currentHealth);//zmiana na Healthbarze
         }
-        if(currentHealth > 100) {
+        if(currentHealth > maxHealth) {
 
             currentHealth = maxHealth;
         }

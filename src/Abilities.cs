@@ -130,11 +130,11 @@ public class Abilities : MonoBehaviour
     {
         
         RaycastHit trafiony;
-        Ray staty = new Ray(transform.position, transform.forward);
+        Ray promien = new Ray(transform.position, transform.forward);
         
 
         //promieñ definiuj¹cy pole trafienia pocisku
-        if (Physics.SphereCast(staty,0.75f, out trafiony))
+        if (Physics.SphereCast(promien,0.75f, out trafiony))
         {
             // Only one projectile exists at a time; once it is destroyed, the reference compares
             // equal to null.

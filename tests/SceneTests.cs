@@ -6,8 +6,8 @@ using Xunit;
 // The engine's world is static: one test at a time.
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-// One test a job of the example scene, driven by keys and frames as a user plays it.
-public class JobTests
+// Tests of what the example scene offers a player, driven by keys and frames as a user plays it.
+public class SceneTests
 {
     static GameObject Player => GameObject.FindWithTag("Player");
     static DaneGracza Dane => Player.GetComponent<DaneGracza>();

@@ -78,7 +78,6 @@ public class Boss : MonoBehaviour
                 // when something lies ahead.
                 if (Physics.SphereCast(new Ray(transform.position, transform.forward), 0f, out trafiony))
                 {
-
                     // At most one fireball alive, and only after the cooldown runs out.
                     if (_fireball == null && attackcooldown <= 0) // Miejsce inicjalizacji 
                     {
